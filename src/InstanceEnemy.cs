@@ -40,9 +40,10 @@ public class InstanceEnemy : MonoBehaviour {
                         192, 199, 200, 202, 205, 210, 220, 230, 240, 250 };
     public tk2dTextMesh textMeshCount;
     /// <summary>
-    /// isNormal selects the counted mode; win keeps WinStage from firing more than once.
+    /// isNormal selects the counted mode; win keeps WinStage from firing more than once; bossCame
+    /// keeps SinhBoss from running a second time.
     /// </summary>
-    bool isNormal,win;
+    bool isNormal,win,bossCame;
 
     void Start()
     {
@@ -114,10 +115,10 @@ public class InstanceEnemy : MonoBehaviour {
 
     public void AfterMonterHouseExplode()
     {
-        // Cancelling the pending 60-second call first keeps it from spawning the boss a second
-        // time.
+        // Cancelling the pending 60-second call, or skipping SinhBoss when it has already run,
+        // keeps the boss from spawning a second time.
         CancelInvoke("SinhBoss");
-        SinhBoss();
+        if (!bossCame) SinhBoss();
     }
 
     void S()
@@ -250,6 +251,7 @@ public class InstanceEnemy : MonoBehaviour {
 
     void SinhBoss()
     {
+        bossCame = true;
         // S1 is cancelled so STogetherBoss's slower stream replaces it rather than both running.
         CancelInvoke("S1");
         STogetherBoss();

@@ -1,7 +1,8 @@
 /*
  * Runs the pause panel: it pops the board in and keeps the sound sprites in step with
  * GameManager.key_sound. Continue restores Time.timeScale to 1, re-enables the joystick and
- * destroys the panel. The other buttons reload GamePlay or go to SelectMap.
+ * destroys the panel. Restart and Back also restore Time.timeScale to 1, then reload GamePlay or
+ * go to SelectMap.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -73,12 +74,14 @@ public class SystemPause : MonoBehaviour {
     public void Restart()
     {
         AudioController.Instance.SoundbuttonAll();
+        Time.timeScale = 1;
         SceneManager.LoadScene("GamePlay");
     }
 
     void OnclickBack()
     {
         AudioController.Instance.SoundbuttonAll();
+        Time.timeScale = 1;
         SceneManager.LoadScene("SelectMap");
     }
 }

@@ -91,8 +91,10 @@ public class ScreenTests : HostTest
         foreach (var (button, scene) in new[] { ("OnclickBack", "SelectMap"), ("Restart", "GamePlay") })
         {
             Host.Audio();
+            Time.timeScale = 0;
             Object.Instantiate(ui.pausePanel).SendMessage(button);
             Assert.Equal(scene, Scene());
+            Assert.Equal(1, Time.timeScale);
         }
     }
 }

@@ -58,6 +58,8 @@ public class StageTests : HostTest
         Engine.Run(0.2f);
         Assert.Equal(1, Bosses());
         Assert.Equal(28, GameManager.Enemy.First(e => e.name == "Enemy12").transform.position.x);
+        Host.Find("InstanceEnemy").SendMessage("AfterMonterHouseExplode");
+        Assert.Equal(1, Bosses());
     }
 
     [Fact]
