@@ -1,10 +1,10 @@
 /*
  * Sets up one stage's enemy waves from GameManager.DataEnemy and counts kills. Start resets shared
- * state, then picks one of three modes from the stage index. Boss stages spawn a stream via S1 and
- * bring the boss after 60 seconds or on AfterMonterHouseExplode. "DESTROY" stages spawn a stream
- * via S1 with no kill target. Other stages spawn MaxEnemy[stage] enemies via S and win once that
- * many have died. Every spawn goes through SinhCon or SinhBoss, which hook OnDeath to the enemy's
- * EnemyKilled event.
+ * state, then picks one of three modes from the stage index. Boss stages spawn a stream via
+ * SpawnStream and bring the boss after 60 seconds or on AfterMonterHouseExplode. "DESTROY" stages
+ * spawn a stream via SpawnStream with no kill target. Other stages spawn MaxEnemy[stage] enemies via
+ * SpawnCounted and win once that many have died. Every spawn goes through SinhCon or SinhBoss,
+ * which hook OnDeath to the enemy's EnemyKilled event.
  */
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -26,7 +26,8 @@ public class InstanceEnemy : MonoBehaviour {
     /// </summary>
     int IDBoss, countEnemyDie, countEnemyInstance, crrstage;
     /// <summary>
-    /// Kill target per stage index 0–89 for counted stages, also capping how many spawns S makes.
+    /// Kill target per stage index 0–89 for counted stages, also capping how many spawns
+    /// SpawnCounted makes.
     /// Stage 0 needs 20 kills, shown as 0/20 at start.
     /// </summary>
     int[] MaxEnemy = { 20, 28, 33, 36, 36, 39, 39, 42, 42, 45,
@@ -77,7 +78,7 @@ public class InstanceEnemy : MonoBehaviour {
             textMeshCount.text = "BOSS";
             textMeshCount.Commit();
             isNormal = false;
-            S1();
+            SpawnStream();
         }
         else if (crrstage == 4 || crrstage == 9 || crrstage == 19 || crrstage == 24 || crrstage == 34 || crrstage == 39 || crrstage == 49 || crrstage == 54 || crrstage == 64 || crrstage == 69 ||
                  crrstage == 79 || crrstage == 84)
@@ -85,14 +86,14 @@ public class InstanceEnemy : MonoBehaviour {
             textMeshCount.text = "DESTROY";
             textMeshCount.Commit();
             isNormal = false;
-            S1();
+            SpawnStream();
         }
         else
         {
             textMeshCount.text = countEnemyDie.ToString() + "/" + MaxEnemy[crrstage].ToString();
             textMeshCount.Commit();
             isNormal = true;
-            S();
+            SpawnCounted();
         }
     }
 
@@ -121,40 +122,40 @@ public class InstanceEnemy : MonoBehaviour {
         if (!bossCame) SinhBoss();
     }
 
-    void S()
+    void SpawnCounted()
     {
         if (!GameManager.isWin && !GameManager.isLose)
         {
-            // S reschedules itself every 1–1.6 s until SinhCon has been called MaxEnemy[crrstage]
-            // times, and stops early on a win or loss.
+            // SpawnCounted reschedules itself every 1–1.6 s until SinhCon has been called
+            // MaxEnemy[crrstage] times, and stops early on a win or loss.
             if (countEnemyInstance < MaxEnemy[crrstage])
             {
                 SinhCon();
-                Invoke("S", Random.Range(1f, 1.6f));
+                Invoke("SpawnCounted", Random.Range(1f, 1.6f));
             }
             else
             {
-                CancelInvoke("S");
+                CancelInvoke("SpawnCounted");
             }
         }
         else
         {
-            CancelInvoke("S");
+            CancelInvoke("SpawnCounted");
         }
     }
 
-    void S1()
+    void SpawnStream()
     {
         if (!GameManager.isWin && !GameManager.isLose)
         {          
             SinhCon();
-            // S1 has no count limit: it keeps spawning every 1.5–3 s until the stage is won or
-            // lost or SinhBoss cancels it.
-            Invoke("S1", Random.Range(1.5f, 3f));            
+            // SpawnStream has no count limit: it keeps spawning every 1.5–3 s until the stage is won
+            // or lost or SinhBoss cancels it.
+            Invoke("SpawnStream", Random.Range(1.5f, 3f));            
         }
         else
         {
-            CancelInvoke("S1");
+            CancelInvoke("SpawnStream");
         }
     }
 
@@ -231,30 +232,31 @@ public class InstanceEnemy : MonoBehaviour {
                 break;
         }
         // Counted after the switch, so an id outside 0–11 creates nothing but still uses up one of
-        // S's spawns.
+        // SpawnCounted's spawns.
         countEnemyInstance++;
     }
 
-    void STogetherBoss()
+    void SpawnWithBoss()
     {
         // Support enemies keep spawning alongside the boss every 2–3 s until a win or loss.
         if (!GameManager.isWin && !GameManager.isLose)
         {
             SinhCon();
-            Invoke("STogetherBoss", Random.Range(2f, 3f));
+            Invoke("SpawnWithBoss", Random.Range(2f, 3f));
         }
         else
         {
-            CancelInvoke("STogetherBoss");
+            CancelInvoke("SpawnWithBoss");
         }
     }
 
     void SinhBoss()
     {
         bossCame = true;
-        // S1 is cancelled so STogetherBoss's slower stream replaces it rather than both running.
-        CancelInvoke("S1");
-        STogetherBoss();
+        // SpawnStream is cancelled so SpawnWithBoss's slower stream replaces it rather than both
+        // running.
+        CancelInvoke("SpawnStream");
+        SpawnWithBoss();
         // The boss enters at x 28. An IDBoss outside 12–17, such as 0 on a stage with no boss id,
         // creates no boss, yet the support stream still starts.
         switch (IDBoss)
