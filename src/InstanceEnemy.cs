@@ -19,7 +19,7 @@ public class InstanceEnemy : MonoBehaviour {
     /// <summary>
     /// countEnemyOneStage counts the stage's ids below 12, the ones SinhCon may draw from.
     /// </summary>
-    int countEnemyOneStage, enemys;
+    int countEnemyOneStage, enemyId;
     /// <summary>
     /// IDBoss keeps the last id of 12 or more in the stage row, or 0 when there is none.
     /// countEnemyInstance counts SinhCon calls, and countEnemyDie counts OnDeath calls.
@@ -165,10 +165,10 @@ public class InstanceEnemy : MonoBehaviour {
         // countEnemyOneStage entries. The row is therefore expected to list its normal ids before
         // a boss id.
         int RandomEnemy = Random.Range(0, countEnemyOneStage);
-        enemys = GameManager.DataEnemy[GameManager.stage][RandomEnemy];
+        enemyId = GameManager.DataEnemy[GameManager.stage][RandomEnemy];
         // Each id 0–11 loads the prefab Enemy/<id> at a random x from player x + 3 to 30, on y
         // -1.8; with the player at x 5, that is 8 to 30.
-        switch (enemys)
+        switch (enemyId)
         {
             case 0:
                 enemy = Object.Instantiate(Resources.Load("Enemy/0") as GameObject, new Vector3(Random.Range(Player.transform.position.x + 3, 30), -1.8f, 0f), Quaternion.identity);
